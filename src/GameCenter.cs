@@ -33,7 +33,7 @@ public class GameCenter : MonoBehaviour
 			Debug.Log("report Score Finished Event ");
             // Records the submitted best so the same score is not sent again on later leaderboard
             // requests.
-            PlayerPrefs.SetInt("last_leader_score", PlayerPrefs.GetInt("Best_total"));
+            PlayerPrefs.SetInt("last_leader_score", PlayerPrefs.GetInt("best_score"));
             PlayGameServices.showLeaderboards();
 		};
        

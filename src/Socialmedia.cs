@@ -25,6 +25,7 @@ public class Socialmedia: MonoBehaviour
 				FacebookManager.shareDialogSucceededEvent += shareDialogSucceededEvent;
 				FacebookManager.shareDialogFailedEvent+=shareDialogFailedEvent;
 
+				TwitterManager.twitterInitializedEvent += twitterInitializedEvent;
 				TwitterAndroid.init("YOUR_TWITTER_CONSUMER_KEY","YOUR_TWITTER_CONSUMER_SECRET","twitterplugin");
 				TwitterManager.loginSucceededEvent +=loginSucceeded;
 				TwitterManager.loginFailedEvent += loginFailed;
