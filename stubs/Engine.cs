@@ -80,8 +80,7 @@ namespace UnityEngine
 					if (body != null && o.activeInHierarchy)
 						o.transform.position += body.velocity * Time.deltaTime;
 				}
-				GameObject a = hit == null ? null : Named (hit [0]), b = hit == null ? null : Named (hit [1]);
-				if (a != null && b != null) {
+				if (hit != null && Named (hit [0]) is GameObject a && Named (hit [1]) is GameObject b) {
 					Meet (a, b.GetComponent<Collider> ());
 					Meet (b, a.GetComponent<Collider> ());
 				}
