@@ -204,7 +204,7 @@ namespace UnityEngine
 
 		static bool Runs (MonoBehaviour s)
 		{
-			return s.enabled && s.gameObject.activeInHierarchy && !s.gameObject.destroyed;
+			return s.enabled && s.gameObject.activeInHierarchy;
 		}
 
 		/// <summary>The message to every running script that has begun.</summary>
