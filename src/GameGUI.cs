@@ -343,6 +343,7 @@ public class GameGUI : MonoBehaviour
 					if(GUI.Button(new Rect(Screen.width*0.35f,Screen.height*0.5f,Screen.width*0.09f,Screen.width*0.09f),"",myskin.customStyles[16]))
 					{
                         Time.timeScale = 1;
+						PlayerPrefs.SetInt("is_cont",0);
 						Application.LoadLevel(Application.loadedLevel);
 					}
 					
@@ -356,6 +357,7 @@ public class GameGUI : MonoBehaviour
 					if(GUI.Button(new Rect(Screen.width*0.55f,Screen.height*0.5f,Screen.width*0.09f,Screen.width*0.09f),"",myskin.customStyles[18]))
 					{
                         Time.timeScale = 1;
+						PlayerPrefs.SetInt("is_cont",0);
 						Application.LoadLevel(1);
 					}
 					

@@ -21,7 +21,7 @@ public class Mybike : MonoBehaviour
 	{
 
 				boost = false;
-				speed = 40f;
+				speed = 40f + PlayerPrefs.GetInt ("bike_no") * 4f;
 				audio.clip = normal_sound;
 				audio.Play ();
 				is_boost = false;
@@ -83,9 +83,8 @@ public class Mybike : MonoBehaviour
 
 		backwheel.transform.Rotate (Vector3.right * 2);
 
-		// Once fuel is gone, the bike is forced back to cruise every frame, which also restarts
-		// the normal sound each frame.
-		if (GameGUI.fuel_val <= 0) {
+		// Once fuel is gone, a boost ends and the bike goes back to cruise.
+		if (GameGUI.fuel_val <= 0 && is_boost) {
 			speed_down();
 		}
 		

@@ -1,6 +1,6 @@
 // Stand-in for the UnityEngine engine: it is not Unity. It holds only the members that the game's
 // scripts call, doing their work plainly in memory; Engine.cs runs the frames. Nothing is rendered:
-// GUI calls are kept as text lines, and audio plays nothing.
+// GUI calls are kept as text lines, and playing audio only writes a line.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -224,6 +224,7 @@ namespace UnityEngine
 
 		public void Play ()
 		{
+			Debug.Log ("sound " + clip.name + " plays");
 		}
 	}
 

@@ -42,6 +42,7 @@ public class RaceTests : Play
 		Assert.True (GameGUI.fuel_val <= 0);
 		Run ("hold");
 		Assert.Equal ((40f, false), (bike.speed, Mybike.is_boost));
+		Assert.Equal (3, Logged ("sound normal_sound plays"));
 		Run ("wait 15");
 		Assert.InRange (GameGUI.fuel_val, 0.049f, 0.05f);
 	}
@@ -211,6 +212,8 @@ public class RaceTests : Play
 	[Fact]
 	public void Pause_by_button_or_escape_stops_time_until_resume ()
 	{
+		PlayerPrefs.SetInt ("is_cont", 1);
+		PlayerPrefs.SetInt ("cont_score", 500);
 		Race ();
 		Run (Pause);
 		int score = GameGUI.score;
@@ -227,7 +230,9 @@ public class RaceTests : Play
 		Run (PausedRestart);
 		Assert.Equal ((2, 1f), (Application.loadedLevel, Time.timeScale));
 		Assert.InRange (Player.position.z, 0f, 2f);
+		Assert.InRange (GameGUI.score, 0, 2);
+		PlayerPrefs.SetInt ("is_cont", 1);
 		Run (Pause, PausedMenu);
-		Assert.Equal (1, Application.loadedLevel);
+		Assert.Equal ((1, 0), (Application.loadedLevel, Pref ("is_cont")));
 	}
 }
