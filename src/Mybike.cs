@@ -21,10 +21,7 @@ public class Mybike : MonoBehaviour
 	{
 
 				boost = false;
-				speed = 40f + PlayerPrefs.GetInt ("bike_no") * 4f;
-				audio.clip = normal_sound;
-				audio.Play ();
-				is_boost = false;
+				speed_down ();
 				temp = 0.2f;
 		
 	}
