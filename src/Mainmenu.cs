@@ -31,7 +31,7 @@ public class Mainmenu : MonoBehaviour
 		/// Bike shown on the selection screen, kept within 1 to 3 by the arrow buttons. It is
 		/// stored as bike_no minus one, so bike 1 becomes 0.
 		/// </summary>
-		private int bike_n0;
+		private int shown_bike;
 		public GUISkin myskin;
 		public Texture bg;
 		private bool show;
@@ -48,7 +48,7 @@ public class Mainmenu : MonoBehaviour
 				is_loading = false;
 				// Selection always restarts at the first bike, which is the only one available
 				// without buying.
-				bike_n0 = 1;
+				shown_bike = 1;
 				style = new GUIStyle ();
 				style.fontSize = (int)(Screen.width * 0.03f);
 				style.normal.textColor = Color.white;
@@ -241,7 +241,7 @@ public class Mainmenu : MonoBehaviour
 						GUI.Label (new Rect (Screen.width * 0.06f, Screen.height * 0.11f, Screen.width * 1, Screen.height * 1), "" + PlayerPrefs.GetInt ("total_coins"), myskin.customStyles [0]);
 
 			
-						if (bike_n0 == 1) {
+						if (shown_bike == 1) {
 								GUI.DrawTexture (new Rect (Screen.width * 0.01f, Screen.height * 0.18f, Screen.width * 0.03f, Screen.width * 0.03f), missile_tex);
 								GUI.Label (new Rect (Screen.width * 0.05f, Screen.height * 0.19f, Screen.width * 1, Screen.height * 1), "" + PlayerPrefs.GetInt ("missiles_1"), myskin.customStyles [0]);
 								GUI.DrawTexture (new Rect (Screen.width * 0.2f, Screen.height * 0.14f, Screen.width * 0.27f, Screen.height * 0.48f), bike1);
@@ -260,7 +260,7 @@ public class Mainmenu : MonoBehaviour
 										}
 								}
 			
-						} else if (bike_n0 == 2) {
+						} else if (shown_bike == 2) {
 								// Until bike 2 is bought, its picture is itself the unlock button
 								// costing 5000 coins, and its missile count and buy button are
 								// hidden.
@@ -296,7 +296,7 @@ public class Mainmenu : MonoBehaviour
 										GUI.DrawTexture (new Rect (Screen.width * 0.46f, Screen.height * 0.132f, Screen.width * 0.3f, Screen.height * 0.4f), bike_info2);
 								}
 				
-						} else if (bike_n0 == 3) {
+						} else if (shown_bike == 3) {
 								if (PlayerPrefs.GetInt ("bike3_status") == 1) {
 										GUI.DrawTexture (new Rect (Screen.width * 0.2f, Screen.height * 0.14f, Screen.width * 0.27f, Screen.height * 0.48f), bike3_unlock);
 										GUI.DrawTexture (new Rect (Screen.width * 0.46f, Screen.height * 0.132f, Screen.width * 0.3f, Screen.height * 0.4f), bike_info3);
@@ -330,16 +330,16 @@ public class Mainmenu : MonoBehaviour
 						}
 			
 						// The arrows appear only where a next or previous bike exists, keeping
-						// bike_n0 within 1 to 3.
-						if (bike_n0 < 3) {
+						// shown_bike within 1 to 3.
+						if (shown_bike < 3) {
 								if (GUI.Button (new Rect (Screen.width * 0.67f, Screen.height * 0.49f, Screen.width * 0.07f, Screen.width * 0.07f), string.Empty, myskin.customStyles [10])) {
-										bike_n0 = bike_n0 + 1;
+										shown_bike = shown_bike + 1;
 								}
 						}
 			
-						if (bike_n0 > 1) {
+						if (shown_bike > 1) {
 								if (GUI.Button (new Rect (Screen.width * 0.48f, Screen.height * 0.49f, Screen.width * 0.07f, Screen.width * 0.07f), string.Empty, myskin.customStyles [11])) {
-										bike_n0 = bike_n0 - 1;
+										shown_bike = shown_bike - 1;
 								}
 						}
 			
@@ -351,12 +351,12 @@ public class Mainmenu : MonoBehaviour
 
 						// Play is offered only for the free bike or an unlocked one, so a locked
 						// bike can never be written to bike_no.
-						if (bike_n0 == 1 || (bike_n0 == 2 && PlayerPrefs.GetInt ("bike2_status") == 1) || (bike_n0 == 3 && PlayerPrefs.GetInt ("bike3_status") == 1)) {
+						if (shown_bike == 1 || (shown_bike == 2 && PlayerPrefs.GetInt ("bike2_status") == 1) || (shown_bike == 3 && PlayerPrefs.GetInt ("bike3_status") == 1)) {
 				
 								if (GUI.Button (new Rect (Screen.width * 0.86f, Screen.height * 0.75f, Screen.width * 0.09f, Screen.width * 0.09f), string.Empty, myskin.customStyles [1])) {
 					// Stored zero-based because Mybike.speed_down maps 0, 1 and 2 to the three
 					// cruise speeds.
-					PlayerPrefs.SetInt("bike_no", bike_n0-1);
+					PlayerPrefs.SetInt("bike_no", shown_bike-1);
 					if (PlayerPrefs.GetInt("no_ads")==0) {
 						// The banner is hidden before leaving so it does not stay over the race
 						// scene.
