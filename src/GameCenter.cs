@@ -59,7 +59,7 @@ public class GameCenter : MonoBehaviour
             // opens the board; the success handler opens it after a submit.
             if (PlayerPrefs.GetInt("best_score") > PlayerPrefs.GetInt("last_leader_score"))
             {
-                PlayGameServices.submitScore("YOUR_LEADERBOARD_ID",long.Parse(PlayerPrefs.GetInt("best_score").ToString()),string.Empty);
+                PlayGameServices.submitScore("YOUR_LEADERBOARD_ID",PlayerPrefs.GetInt("best_score"),string.Empty);
 
                
             }
