@@ -26,7 +26,7 @@ public class traffic_Instantiate : MonoBehaviour {
 		// independently.
 		int path_r=Random.Range(0,paths.Length);
 		int cars_r=Random.Range(0,cars.Length);
-		GameObject g=(GameObject)Instantiate(cars[cars_r],paths[path_r].position,cars[cars_r].transform.rotation);   
+		Instantiate(cars[cars_r],paths[path_r].position,cars[cars_r].transform.rotation);   
 	}
 	void Update () {
 	
