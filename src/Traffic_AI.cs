@@ -97,8 +97,7 @@ public class Traffic_AI : MonoBehaviour {
 					maxdis = 120;
 				}
 				if (dis < maxdis) {
-					Vector3 v = transform.position;
-					if (v.x >= 1127f) {
+					if (transform.position.x >= 1127f) {
 						if (transform.position.x < 1145f) {
 							if (is_invoked == true) {
 								is_invoked = false; 
